@@ -21,11 +21,12 @@ public static class Program
 			if (line.Trim() != "") Console.Write("> " + line.Trim() + "\n" + Run(line));
 	}
 
-	/// <summary>Registers scene "1010", loads it and runs its first frame.</summary>
+	/// <summary>Registers scene "1010", loads it (at the end of a frame) and runs its first frame.</summary>
 	public static string Start()
 	{
 		Engine.RegisterScene("1010", Scene1010.Build);
 		Application.LoadLevel("1010");
+		Engine.Frame();
 		Engine.Frame();
 		return Show();
 	}

@@ -62,9 +62,9 @@ public class CheckFactory : MonoBehaviour {
 		
 		if(hit.gameObject.tag=="3"||hit.gameObject.tag=="7"||hit.gameObject.tag=="10")
 		{	int jj=0;
-			// zero and twohandery test the horizontal pair while ninty and enightteen test the
-			// vertical one, so for these tags rotation decides the axis.
-			if(rantationstate==Box.RantationSate.zero||rantationstate==Box.RantationSate.twohandery)
+			// zero and enightteen test the horizontal pair while ninty and twohandery test the
+			// vertical one, as Box.OnMouseUp places these pieces, so rotation decides the axis.
+			if(rantationstate==Box.RantationSate.zero||rantationstate==Box.RantationSate.enightteen)
 			{
 				for(int i=0;i<10;i++)
 				{

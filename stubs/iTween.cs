@@ -63,7 +63,7 @@ public class iTween : MonoBehaviour
 	void Update()
 	{
 		float t = time <= 0 ? 1 : (float)Math.Min(1, (Engine.time - begin) / time + 1e-6);
-		Vector3 v = from + (to - from) * t;
+		Vector3 v = t >= 1 ? to : from + (to - from) * t;
 		if (kind == "move") transform.position = v;
 		if (kind == "scale") transform.localScale = v;
 		if (kind == "fade") GetComponent<tk2dSprite>().alpha = v.x;
