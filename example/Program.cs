@@ -95,7 +95,7 @@ public static class Program
 		Engine.Frame();
 	}
 
-	/// <summary>The labels, sound, globe, overlays, board, the pieces not yet placed, and the log since the last command.</summary>
+	/// <summary>The labels, sound, globe, overlays, clouds, board, the pieces not yet placed, and the log since the last command.</summary>
 	public static string Show()
 	{
 		StringBuilder view = new StringBuilder();
@@ -111,6 +111,7 @@ public static class Program
 			view.Append("globe " + Number(title.Earth.transform.rotation.eulerAngles.z) + " | Baffle alpha "
 				+ Number(title.Baffle.GetComponent<tk2dSprite>().alpha) + "\n");
 		if (overBg != null) view.Append("OverBg alpha " + Number(overBg.GetComponent<tk2dSprite>().alpha) + "\n");
+		view.Append("clouds" + string.Concat(Object.FindObjectsOfType<Cloud>().Select(c => " " + Position(c.transform.position))) + "\n");
 		view.Append("board (# = a cell in PositionManage.cube):\n");
 		for (int i = 0; i < 10; i++)
 			view.Append("  " + string.Join(" ", Enumerable.Range(0, 10).Select(j => PositionManage.cube[i, j] != null ? "#" : ".")) + "\n");
