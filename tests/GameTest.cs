@@ -97,11 +97,16 @@ public abstract class GameTest : IDisposable
 	/// <summary>A board cell for cell "1" where every cell of the piece lands on a free cell of the board.</summary>
 	protected static (int row, int column) Room(Box piece)
 	{
-		var shape = Shape(piece);
 		for (int row = 0; row < 10; row++)
 			for (int column = 0; column < 10; column++)
-				if (shape.All(s => Free(row + s.row, column + s.column))) return (row, column);
+				if (Covered(piece, row, column).All(c => Free(c.row, c.column))) return (row, column);
 		throw new InvalidOperationException("no room for piece " + piece.gameObject.tag);
+	}
+
+	/// <summary>The board cells the piece covers when its cell "1" lies on (row, column).</summary>
+	protected static (int row, int column)[] Covered(Box piece, int row, int column)
+	{
+		return Shape(piece).Select(s => (row + s.row, column + s.column)).ToArray();
 	}
 
 	static bool Free(int row, int column)

@@ -46,7 +46,7 @@ public class PlayTests : GameTest
 		StartGame();
 		Box piece = Tray()[0];
 		var (row, column) = Room(piece);
-		var covered = Shape(piece).Select(s => (row + s.row, column + s.column)).ToArray();
+		var covered = Covered(piece, row, column);
 		for (int j = 0; j < 10; j++)
 			if (!covered.Contains((row, j))) Fill(row, j);
 
@@ -89,7 +89,7 @@ public class PlayTests : GameTest
 		StartGame();
 		Box piece = Tray()[0];
 		var (row, column) = Room(piece);
-		var covered = Shape(piece).Select(s => (row + s.row, column + s.column)).ToArray();
+		var covered = Covered(piece, row, column);
 		for (int i = 0; i < 10; i++)
 		{
 			if (!covered.Contains((row, i))) Fill(row, i);
