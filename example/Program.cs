@@ -105,11 +105,11 @@ public static class Program
 				+ game.NowScoreOfGameover.text + ", best " + game.HighScoreOfGameOver.text + "\n");
 		Sound sound = Object.FindObjectOfType<Sound>();
 		view.Append("volume " + AudioListener.volume + (sound == null ? "" : " | sound sprite " + sound.ssssss.spriteId) + "\n");
-		StartGameSceneControl title = Object.FindObjectOfType<StartGameSceneControl>();
+		GameObject earth = GameObject.FindGameObjectWithTag("earth");
 		GameObject overBg = GameObject.Find("OverBg");
-		if (title != null)
-			view.Append("globe " + Number(title.Earth.transform.rotation.eulerAngles.z) + " | Baffle alpha "
-				+ Number(title.Baffle.GetComponent<tk2dSprite>().alpha) + "\n");
+		if (game != null)
+			view.Append("globe " + Number(earth.transform.rotation.eulerAngles.z) + " | Baffle alpha "
+				+ Number(game.Baffle.GetComponent<tk2dSprite>().alpha) + "\n");
 		if (overBg != null) view.Append("OverBg alpha " + Number(overBg.GetComponent<tk2dSprite>().alpha) + "\n");
 		view.Append("clouds" + string.Concat(Object.FindObjectsOfType<Cloud>().Select(c => " " + Position(c.transform.position))) + "\n");
 		view.Append("board (# = a cell in PositionManage.cube):\n");

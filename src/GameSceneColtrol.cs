@@ -7,6 +7,7 @@ using System.Collections;
 public class GameSceneColtrol : MonoBehaviour {
 
 	public static bool isgameover=false;
+	public static bool isagain=false;//Set by Again, so the reloaded scene skips its start screen and play begins at once.
 	public AudioClip sound4;
 	public AudioClip sound;
 	public tk2dTextMesh NowScore;
@@ -26,6 +27,13 @@ public class GameSceneColtrol : MonoBehaviour {
 		Baffle.SetActive(true);
 		HighScore.text=string.Empty+SSWPrefs.GetInt("Highest");
 
+		if(isagain)
+		{isagain=false;
+			GameStartScene.SetActive(false);
+			iTween.RotateTo(GameObject.FindGameObjectWithTag("earth"),new Vector3(0,0,90),0);
+			FindObjectOfType<PositionManage>().enabled=true;
+			FindObjectOfType<CheckFactory>().enabled=true;
+		}
 	}
 	/// <summary>
 	/// Subscriptions are removed in OnDisable, so re-enabling the object never doubles a click
@@ -74,7 +82,7 @@ public class GameSceneColtrol : MonoBehaviour {
 		yield return new WaitForSeconds(0.6f);
 		PositionManage.Score=0;
 		Application.LoadLevel("1010");
-		GameStartScene.SetActive(false);
+		isagain=true;
 		iTween.FadeTo(Baffle,0,0.6f);
 		yield return new WaitForSeconds(0.6f);
 	}

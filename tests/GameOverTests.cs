@@ -62,10 +62,8 @@ public class GameOverTests : GameTest
 
 	static void Environment(string name, string value) { System.Environment.SetEnvironmentVariable(name, value); }
 
-	[Theory]
-	[InlineData("Home")]
-	[InlineData("Again")]
-	public void HomeAndAgainFadeAndBuildTheSceneAgainForANewGame(string button)
+	/// <summary>Places a piece, presses the button and checks the fade, then the new scene's score and board.</summary>
+	void PlaceAPieceThenPress(string button)
 	{
 		StartGame();
 		var (row, column) = Room(Tray()[0]);
@@ -77,10 +75,27 @@ public class GameOverTests : GameTest
 		Wait(0.5f);
 
 		Assert.Equal(0, PositionManage.Score);
-		Assert.Empty(Object.FindObjectsOfType<Box>());
 		Assert.Equal(0, Taken());
+	}
+
+	[Fact]
+	public void HomeFadesAndBuildsTheSceneAgainAtTheTitle()
+	{
+		PlaceAPieceThenPress("Home");
+		Assert.Empty(Object.FindObjectsOfType<Box>());
 		Assert.Equal(0, Globe(), 3);
 		StartGame();
+		Assert.Equal(3, Tray().Length);
+		NoException();
+	}
+
+	[Fact]
+	public void AgainFadesAndBuildsTheSceneAgainStraightIntoPlay()
+	{
+		PlaceAPieceThenPress("Again");
+		Assert.Null(GameObject.Find("StartGame"));
+		Assert.Equal(90, Globe(), 3);
+		Wait(1.5f);
 		Assert.Equal(3, Tray().Length);
 		NoException();
 	}

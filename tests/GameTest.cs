@@ -24,7 +24,7 @@ public abstract class GameTest : IDisposable
 		PositionManage.isgotoBG = false;
 		CheckFactory.isfactoryempty = CheckFactory.isfactory2empty = false;
 		CheckFull.ifcheckfull = false;
-		GameSceneColtrol.isgameover = false;
+		GameSceneColtrol.isgameover = GameSceneColtrol.isagain = false;
 		AudioListener.volume = 1;
 		Program.Start();
 		Engine.Log.Clear();
