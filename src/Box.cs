@@ -21,7 +21,7 @@ public class Box : MonoBehaviour {
 	/// vector if none of the slot comparisons match.
 	/// </summary>
 	Vector3 OrignalPosition;
-	RantationSate rantationstate;
+	RotationState rotationstate;
 	/// <summary>
 	/// Set when the piece is picked up. Nothing in this class clears it.
 	/// </summary>
@@ -32,7 +32,7 @@ public class Box : MonoBehaviour {
 	/// Rotation about the z axis in steps of 0 / 90 / 180 / 270 degrees, in that order. OnMouseUp
 	/// chooses the cell offsets from it, so it must always match transform.rotation.
 	/// </summary>
-	public enum RantationSate{
+	public enum RotationState{
 		zero,
 		ninty,
 		enightteen,
@@ -65,19 +65,19 @@ public class Box : MonoBehaviour {
 		switch(rand){
 		case(0):
 			transform.rotation=Quaternion.AngleAxis(0f,Vector3.forward);
-			rantationstate=RantationSate.zero;
+			rotationstate=RotationState.zero;
 			break;
 		case(1):
 			transform.rotation=Quaternion.AngleAxis(90f,Vector3.forward);
-			rantationstate=RantationSate.ninty;
+			rotationstate=RotationState.ninty;
 			break;
 		case(2):
 			transform.rotation=Quaternion.AngleAxis(180f,Vector3.forward);
-			rantationstate=RantationSate.enightteen;
+			rotationstate=RotationState.enightteen;
 			break;
 		case(3):
 			transform.rotation=Quaternion.AngleAxis(270f,Vector3.forward);
-			rantationstate=RantationSate.twohandery;
+			rotationstate=RotationState.twohandery;
 			break;
 		}
 	}
@@ -170,8 +170,8 @@ public class Box : MonoBehaviour {
 
 		}else if (gameObject.tag == "3"||gameObject.tag=="7"||gameObject.tag=="10") {
 			
-			switch (rantationstate) {
-			case(RantationSate.zero):
+			switch (rotationstate) {
+			case(RotationState.zero):
 				// The range tests keep the second cell on the board. For example, yy < 9 ensures
 				// yy + 1 is at most 9.
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 9 && xx > -1 && yy > -1) {				
@@ -196,7 +196,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}					 
 				break;
-			case(RantationSate.ninty):
+			case(RotationState.ninty):
 				// xx > 0 keeps xx - 1 on the board for the cell placed to the left.
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && yy > -1 && xx > 0) {				
 					if ( PositionManage.cube [xx-1, yy] == null) {
@@ -217,7 +217,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.enightteen):
+			case(RotationState.enightteen):
 				// yy > 0 keeps yy - 1 on the board.
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && yy > 0 && xx > -1) {				
 					if ( PositionManage.cube [xx, yy-1] == null) {
@@ -238,7 +238,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.twohandery):
+			case(RotationState.twohandery):
 				// xx < 9 keeps xx + 1 on the board.
 				if (PositionManage.cube [xx, yy] == null && xx < 9 && yy < 10 && yy > -1 && xx > -1) {				
 					if ( PositionManage.cube [xx+1, yy] == null) {
@@ -262,8 +262,8 @@ public class Box : MonoBehaviour {
 			}
 		} else if (gameObject.tag == "4"||gameObject.tag=="5"||gameObject.tag=="11") {
 			//第四种图块
-			switch (rantationstate) {
-			case(RantationSate.zero):
+			switch (rotationstate) {
+			case(RotationState.zero):
 				// Both xx + 1 and yy + 1 are used, so both are capped at 8.
 				if (PositionManage.cube [xx, yy] == null && xx < 9 && yy < 9 && xx > -1 && yy > -1) {				
 					if( PositionManage.cube [xx, yy+1] == null&&PositionManage.cube [xx+1, yy] == null){		
@@ -288,7 +288,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}					 
 				break;
-			case(RantationSate.ninty):
+			case(RotationState.ninty):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 9 && yy > -1 && xx > 0) {				
 					if ( PositionManage.cube [xx-1, yy] == null&&PositionManage.cube [xx, yy+1] == null) {
                         MovetoBG (target);
@@ -312,7 +312,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.enightteen):
+			case(RotationState.enightteen):
 				// Both neighbours go negative here, so both xx and yy must be at least 1.
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && yy > 0 && xx > 0) {				
 					if ( PositionManage.cube [xx, yy-1] == null&&PositionManage.cube [xx-1, yy] == null) {
@@ -337,7 +337,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.twohandery):
+			case(RotationState.twohandery):
 				if (PositionManage.cube [xx, yy] == null && xx < 9 && yy < 10 && yy > 0 && xx > -1) {				
 					if ( PositionManage.cube [xx+1, yy] == null&&PositionManage.cube [xx, yy-1] == null) {
                         MovetoBG (target);
@@ -363,8 +363,8 @@ public class Box : MonoBehaviour {
 				break;
 			}
 		} else if (gameObject.tag == "6") {
-			switch (rantationstate) {
-			case(RantationSate.zero):
+			switch (rotationstate) {
+			case(RotationState.zero):
 				if (PositionManage.cube [xx, yy] == null && xx < 8 && yy < 8 && xx > -1 && yy > -1) {				
 					if( PositionManage.cube [xx, yy+1] == null&&PositionManage.cube [xx, yy+2] == null&&PositionManage.cube [xx+1, yy] == null&&PositionManage.cube [xx+2, yy] == null){		
 						MovetoBG (target);
@@ -396,7 +396,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}					 
 				break;
-			case(RantationSate.ninty):
+			case(RotationState.ninty):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 8 && yy > -1 && xx > 1) {				
 					if ( PositionManage.cube [xx-1, yy] == null&&PositionManage.cube [xx-2, yy] == null&&PositionManage.cube [xx, yy+1] == null&&PositionManage.cube [xx, yy+2] == null) {
                         MovetoBG (target);
@@ -428,7 +428,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.enightteen):
+			case(RotationState.enightteen):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && yy > 1 && xx > 1) {				
 					if ( PositionManage.cube [xx, yy-1] == null&&PositionManage.cube [xx, yy-2] == null&&PositionManage.cube [xx-1, yy] == null&&PositionManage.cube [xx-2, yy] == null) {
                         MovetoBG (target);
@@ -460,7 +460,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.twohandery):
+			case(RotationState.twohandery):
 				if (PositionManage.cube [xx, yy] == null && xx < 8 && yy < 10 && yy > 1 && xx > -1) {				
 					if ( PositionManage.cube [xx, yy-1] == null&&PositionManage.cube [xx, yy-2] == null&&PositionManage.cube [xx+1, yy] == null&&PositionManage.cube [xx+2, yy] == null) {
                         MovetoBG (target);
@@ -494,8 +494,8 @@ public class Box : MonoBehaviour {
 				break;
 			}
 		}  else if (gameObject.tag == "8"||gameObject.tag=="9") {
-			switch (rantationstate) {
-			case(RantationSate.zero):
+			switch (rotationstate) {
+			case(RotationState.zero):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 8 && xx > -1 && yy > -1) {				
 					if( PositionManage.cube [xx, yy+1] == null&&PositionManage.cube [xx, yy+2] == null){		
 						MovetoBG (target);
@@ -519,7 +519,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}					 
 				break;
-			case(RantationSate.ninty):
+			case(RotationState.ninty):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && yy > -1 && xx > 1) {				
 					if ( PositionManage.cube [xx-1, yy] == null&&PositionManage.cube [xx-2, yy] == null) {
                         MovetoBG (target);
@@ -543,7 +543,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.enightteen):
+			case(RotationState.enightteen):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && yy > 1 && xx > -1) {				
 					if ( PositionManage.cube [xx, yy-1] == null&&PositionManage.cube [xx, yy-2] == null) {
                         MovetoBG (target);
@@ -567,7 +567,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.twohandery):
+			case(RotationState.twohandery):
 				if (PositionManage.cube [xx, yy] == null && xx < 8 && yy < 10 && yy > -1 && xx > -1) {				
 					if ( PositionManage.cube [xx+1, yy] == null&&PositionManage.cube [xx+2, yy] == null) {
                         MovetoBG (target);
@@ -593,8 +593,8 @@ public class Box : MonoBehaviour {
 				break;
 			}
 		}else if (gameObject.tag == "12") {
-			switch (rantationstate) {
-			case(RantationSate.zero):
+			switch (rotationstate) {
+			case(RotationState.zero):
 				// Cells used are (xx+1, yy), (xx+1, yy-1) and (xx+2, yy-1), which gives xx < 8 and
 				// yy > 0.
 				if (PositionManage.cube [xx, yy] == null && xx < 8 && yy < 10 && xx > -1 && yy > 0) {				
@@ -624,7 +624,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}					 
 				break;
-			case(RantationSate.ninty):
+			case(RotationState.ninty):
 				// Cells used are (xx, yy+1), (xx+1, yy+1) and (xx+1, yy+2), which gives xx < 9 and
 				// yy < 8.
 				if (PositionManage.cube [xx, yy] == null && xx < 9 && yy < 8 && yy > -1 && xx > -1) {				
@@ -654,7 +654,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.enightteen):
+			case(RotationState.enightteen):
 				// Cells used are (xx-1, yy), (xx-1, yy+1) and (xx-2, yy+1), which gives xx > 1 and
 				// yy < 9.
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 9 && yy > -1 && xx > 1) {				
@@ -684,7 +684,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.twohandery):
+			case(RotationState.twohandery):
 				// Cells used are (xx, yy-1), (xx-1, yy-1) and (xx-1, yy-2), which gives xx > 0 and
 				// yy > 1.
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && yy > 1 && xx > 0) {				
@@ -719,8 +719,8 @@ public class Box : MonoBehaviour {
 		// This starts a separate if chain rather than continuing the else-if. Tags are exclusive,
 		// so at most one branch still runs.
 		if (gameObject.tag == "13") {
-			switch (rantationstate) {
-			case(RantationSate.zero):
+			switch (rotationstate) {
+			case(RotationState.zero):
 				// Four in a line. yy < 7 keeps yy + 3 at most 9.
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 7 && xx > -1 && yy > -1) {				
 					if( PositionManage.cube [xx, yy+1] == null&&PositionManage.cube [xx, yy+2] == null&&PositionManage.cube [xx, yy+3] == null){		
@@ -749,7 +749,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}					 
 				break;
-			case(RantationSate.ninty):
+			case(RotationState.ninty):
 				// xx > 2 keeps xx - 3 at least 0.
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && xx > 2 && yy > -1) {				
 					if ( PositionManage.cube [xx-1, yy] == null&&PositionManage.cube [xx-2, yy]==null&&PositionManage.cube[xx-3,yy]==null) {
@@ -778,7 +778,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.enightteen):
+			case(RotationState.enightteen):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && xx > -1 && yy > 2) {				
 					if ( PositionManage.cube [xx, yy-1] == null&&PositionManage.cube [xx, yy-2]==null&&PositionManage.cube [xx, yy-3]==null) {
                         MovetoBG (target);
@@ -806,7 +806,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.twohandery):
+			case(RotationState.twohandery):
 				if (PositionManage.cube [xx, yy] == null && xx < 7 && yy < 10 && xx > -1 && yy > -1) {				
 					if ( PositionManage.cube [xx+1, yy] == null&&PositionManage.cube [xx+2, yy] == null&&PositionManage.cube [xx+3, yy] == null) {
                         MovetoBG (target);
@@ -836,8 +836,8 @@ public class Box : MonoBehaviour {
 				break;
 			}
 		}else if (gameObject.tag == "14") {
-			switch (rantationstate) {
-			case(RantationSate.zero):
+			switch (rotationstate) {
+			case(RotationState.zero):
 				// Five in a line. The margin of 4 is why the limits are 6 and 3.
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 6 && xx > -1 && yy > -1) {				
 					if( PositionManage.cube [xx, yy+1] == null&&PositionManage.cube [xx, yy+2] == null&&PositionManage.cube [xx, yy+3] == null&&PositionManage.cube [xx, yy+4] == null){		
@@ -870,7 +870,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}					 
 				break;
-			case(RantationSate.ninty):
+			case(RotationState.ninty):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && xx > 3 && yy > -1) {				
 					if ( PositionManage.cube [xx-1, yy] == null&&PositionManage.cube [xx-2, yy]==null&&PositionManage.cube [xx-3, yy]==null&&PositionManage.cube [xx-4,yy]==null) {
                         MovetoBG (target);
@@ -902,7 +902,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.enightteen):
+			case(RotationState.enightteen):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && xx > -1 && yy > 3) {				
 					if ( PositionManage.cube [xx, yy-1] == null&&PositionManage.cube [xx, yy-2]==null&&PositionManage.cube [xx, yy-3]==null&&PositionManage.cube [xx, yy-4]==null) {
                         MovetoBG (target);
@@ -934,7 +934,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.twohandery):
+			case(RotationState.twohandery):
 				if (PositionManage.cube [xx, yy] == null && xx < 6 && yy < 10 && xx > -1 && yy > -1) {				
 					if ( PositionManage.cube [xx+1, yy] == null&&PositionManage.cube [xx+2, yy] == null&&PositionManage.cube [xx+3, yy] == null&&PositionManage.cube [xx+4, yy] == null) {
                         MovetoBG (target);
@@ -968,8 +968,8 @@ public class Box : MonoBehaviour {
 				break;
 			}
 		}else if (gameObject.tag == "15") {
-			switch (rantationstate) {
-			case(RantationSate.zero):
+			switch (rotationstate) {
+			case(RotationState.zero):
 				if (PositionManage.cube [xx, yy] == null && xx < 8 && yy < 8 && xx > -1 && yy > -1) {				
 					if( PositionManage.cube [xx, yy+1] == null&&PositionManage.cube [xx, yy+2] == null&&PositionManage.cube [xx+1, yy]==null&&PositionManage.cube [xx+1,yy+1]==null&&PositionManage.cube[xx+1,yy+2]==null&&PositionManage.cube [xx+2, yy]==null&&PositionManage.cube [xx+2,yy+1]==null&&PositionManage.cube[xx+2,yy+2]==null){		
 						MovetoBG (target);
@@ -1017,7 +1017,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}					 
 				break;
-			case(RantationSate.ninty):
+			case(RotationState.ninty):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 8 && xx > 1 && yy > -1) {				
 					if ( PositionManage.cube [xx, yy+1] == null&&PositionManage.cube [xx, yy+2]==null&&PositionManage.cube [xx-1, yy]==null&&PositionManage.cube [xx-1,yy+1]==null&&PositionManage.cube[xx-1,yy+2]==null&&PositionManage.cube [xx-2, yy]==null&&PositionManage.cube [xx-2,yy+1]==null&&PositionManage.cube[xx-2,yy+2]==null) {
                         MovetoBG (target);
@@ -1065,7 +1065,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.enightteen):
+			case(RotationState.enightteen):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && xx > 1 && yy > 1) {				
 					if ( PositionManage.cube [xx, yy-1] == null&&PositionManage.cube [xx, yy-2]==null&&PositionManage.cube [xx-1, yy]==null&&PositionManage.cube [xx-1,yy-1]==null&&PositionManage.cube[xx-1,yy-2]==null&&PositionManage.cube [xx-2, yy]==null&&PositionManage.cube [xx-2,yy-1]==null&&PositionManage.cube[xx-2,yy-2]==null) {
                         MovetoBG (target);
@@ -1113,7 +1113,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.twohandery):
+			case(RotationState.twohandery):
 				// In this case child "1" is also moved explicitly to pos[xx, yy], which matches
 				// where MovetoBG already put it.
 				if (PositionManage.cube [xx, yy] == null && xx < 8 && yy < 10 && xx > -1 && yy > 1) {				
@@ -1166,8 +1166,8 @@ public class Box : MonoBehaviour {
 				break;
 			}
 		}else if (gameObject.tag == "16") {
-			switch (rantationstate) {
-			case(RantationSate.zero):
+			switch (rotationstate) {
+			case(RotationState.zero):
 				if (PositionManage.cube [xx, yy] == null && xx < 9 && yy < 9 && xx > -1 && yy > -1) {				
 					if( PositionManage.cube [xx, yy+1] == null&&PositionManage.cube [xx+1, yy]==null&&PositionManage.cube[xx+1,yy+1]==null){		
 						MovetoBG (target);
@@ -1195,7 +1195,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}					 
 				break;
-			case(RantationSate.ninty):
+			case(RotationState.ninty):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 9 && xx > 0 && yy > -1) {				
 					if ( PositionManage.cube [xx, yy+1] == null&&PositionManage.cube [xx-1, yy]==null&&PositionManage.cube[xx-1,yy+1]==null) {
                         MovetoBG (target);
@@ -1223,7 +1223,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.enightteen):
+			case(RotationState.enightteen):
 				if (PositionManage.cube [xx, yy] == null && xx < 10 && yy < 10 && xx > 0 && yy > 0) {				
 					if ( PositionManage.cube [xx, yy-1] == null&&PositionManage.cube [xx-1, yy]==null&&PositionManage.cube[xx-1,yy-1]==null) {
 						// Here MovetoBG runs inside the loop when child "1" is reached, not before
@@ -1254,7 +1254,7 @@ public class Box : MonoBehaviour {
 					MoveBack();
 				}
 				break;
-			case(RantationSate.twohandery):
+			case(RotationState.twohandery):
 				if (PositionManage.cube [xx, yy] == null && xx < 9 && yy < 10 && xx > -1 && yy > 0) {				
 					if ( PositionManage.cube [xx, yy-1] == null&&PositionManage.cube [xx+1, yy]==null&&PositionManage.cube[xx+1,yy-1]==null) {
 						foreach(Transform child in transform){

@@ -14,7 +14,7 @@ public class CheckFactory : MonoBehaviour {
 	public GameObject check2;
 	public GameObject end1;
 	public GameObject end2;
-	private Box.RantationSate rantationstate;
+	private Box.RotationState rotationstate;
 
 	private bool ifover;
 	
@@ -27,20 +27,20 @@ public class CheckFactory : MonoBehaviour {
 	{
 		
 			
-		// Exact quaternion equality, so a piece turned to any other angle leaves rantationstate at
+		// Exact quaternion equality, so a piece turned to any other angle leaves rotationstate at
 		// its previous value.
 		if(hit.transform.rotation==Quaternion.AngleAxis(0,Vector3.forward))
 		{
-			rantationstate=Box.RantationSate.zero;}
+			rotationstate=Box.RotationState.zero;}
 		if(hit.transform.rotation==Quaternion.AngleAxis(90,Vector3.forward))
 		{
-			rantationstate=Box.RantationSate.ninty;}
+			rotationstate=Box.RotationState.ninty;}
 		if(hit.transform.rotation==Quaternion.AngleAxis(180,Vector3.forward))
 		{
-			rantationstate=Box.RantationSate.enightteen;}
+			rotationstate=Box.RotationState.enightteen;}
 		if(hit.transform.rotation==Quaternion.AngleAxis(270,Vector3.forward))
 		{
-			rantationstate=Box.RantationSate.twohandery;}
+			rotationstate=Box.RotationState.twohandery;}
 		
 		// A single-cell piece only ends the game when not one of the 100 cells is empty.
 		if(hit.gameObject.tag=="1"||hit.gameObject.tag=="2")
@@ -64,7 +64,7 @@ public class CheckFactory : MonoBehaviour {
 		{	int jj=0;
 			// zero and enightteen test the horizontal pair while ninty and twohandery test the
 			// vertical one, as Box.OnMouseUp places these pieces, so rotation decides the axis.
-			if(rantationstate==Box.RantationSate.zero||rantationstate==Box.RantationSate.enightteen)
+			if(rotationstate==Box.RotationState.zero||rotationstate==Box.RotationState.enightteen)
 			{
 				for(int i=0;i<10;i++)
 				{
@@ -102,9 +102,9 @@ public class CheckFactory : MonoBehaviour {
 			int jj=0;
 			// Each case shifts the loop start to 1 where it reads i-1 or j-1, so index 0 is never
 			// stepped below.
-			switch (rantationstate)
+			switch (rotationstate)
 			{
-			case Box.RantationSate.zero:
+			case Box.RotationState.zero:
 				for(int i=0;i<9;i++)
 				{
 					for(int j=0;j<9; j++)
@@ -118,7 +118,7 @@ public class CheckFactory : MonoBehaviour {
 					Gameover();
 				}
 				break;
-			case Box.RantationSate.ninty:
+			case Box.RotationState.ninty:
 				for(int i=1;i<10;i++)
 				{
 					for(int j=0;j<9; j++)
@@ -132,7 +132,7 @@ public class CheckFactory : MonoBehaviour {
 					Gameover();
 				}
 				break;
-			case Box.RantationSate.enightteen:
+			case Box.RotationState.enightteen:
 				for(int i=1;i<10;i++)
 				{
 					for(int j=1;j<10; j++)
@@ -146,7 +146,7 @@ public class CheckFactory : MonoBehaviour {
 					Gameover();
 				}
 				break;
-			case Box.RantationSate.twohandery:
+			case Box.RotationState.twohandery:
 				for(int i=0;i<9;i++)
 				{
 					for(int j=1;j<10; j++)
@@ -165,9 +165,9 @@ public class CheckFactory : MonoBehaviour {
 		}
 		if(hit.gameObject.tag=="6")
 		{		int jj=0;
-			switch (rantationstate)
+			switch (rotationstate)
 			{
-			case Box.RantationSate.zero:
+			case Box.RotationState.zero:
 				// Bounds of 8 keep i+2 and j+2 at or below 9 for the five-cell corner.
 				for(int i=0;i<8;i++)
 				{
@@ -183,7 +183,7 @@ public class CheckFactory : MonoBehaviour {
 					Gameover();
 				}
 				break;
-			case Box.RantationSate.ninty:
+			case Box.RotationState.ninty:
 				for(int i=2;i<10;i++)
 				{
 					for(int j=0;j<8; j++)
@@ -198,7 +198,7 @@ public class CheckFactory : MonoBehaviour {
 					Gameover();
 				}
 				break;
-			case Box.RantationSate.enightteen:
+			case Box.RotationState.enightteen:
 				for(int i=2;i<10;i++)
 				{
 					for(int j=2;j<10; j++)
@@ -213,7 +213,7 @@ public class CheckFactory : MonoBehaviour {
 					Gameover();
 				}
 				break;
-			case Box.RantationSate.twohandery:
+			case Box.RotationState.twohandery:
 				for(int i=0;i<8;i++)
 				{
 					for(int j=2;j<10; j++)
@@ -235,7 +235,7 @@ public class CheckFactory : MonoBehaviour {
 		{	int jj=0;		
 			// A straight piece looks the same at 0 and 180 degrees and at 90 and 270, so two
 			// states share each check.
-			if(rantationstate==Box.RantationSate.zero||rantationstate==Box.RantationSate.enightteen)
+			if(rotationstate==Box.RotationState.zero||rotationstate==Box.RotationState.enightteen)
 			{
 				for(int i=0;i<10;i++)
 				{
@@ -250,7 +250,7 @@ public class CheckFactory : MonoBehaviour {
 					Gameover();
 				}
 			}
-			if(rantationstate==Box.RantationSate.ninty||rantationstate==Box.RantationSate.twohandery)
+			if(rotationstate==Box.RotationState.ninty||rotationstate==Box.RotationState.twohandery)
 			{
 				for(int i=0;i<8;i++)
 				{
@@ -270,7 +270,7 @@ public class CheckFactory : MonoBehaviour {
 		if(hit.gameObject.tag=="12")
 		{
 			int jj=0;
-			if(rantationstate==Box.RantationSate.zero||rantationstate==Box.RantationSate.enightteen)
+			if(rotationstate==Box.RotationState.zero||rotationstate==Box.RotationState.enightteen)
 			{
 				for(int i=0;i<8;i++)
 				{
@@ -285,7 +285,7 @@ public class CheckFactory : MonoBehaviour {
 					Gameover();
 				}
 			}	
-			if(rantationstate==Box.RantationSate.ninty||rantationstate==Box.RantationSate.twohandery)
+			if(rotationstate==Box.RotationState.ninty||rotationstate==Box.RotationState.twohandery)
 			{
 				for(int i=0;i<9;i++)
 				{
@@ -305,7 +305,7 @@ public class CheckFactory : MonoBehaviour {
 		if(hit.gameObject.tag=="13")
 		{	
 			int jj=0;
-			if(rantationstate==Box.RantationSate.zero||rantationstate==Box.RantationSate.enightteen)
+			if(rotationstate==Box.RotationState.zero||rotationstate==Box.RotationState.enightteen)
 			{
 				for(int i=0;i<10;i++)
 				{
@@ -320,7 +320,7 @@ public class CheckFactory : MonoBehaviour {
 					Gameover();
 				}
 			}	
-		if(rantationstate==Box.RantationSate.ninty||rantationstate==Box.RantationSate.twohandery)
+		if(rotationstate==Box.RotationState.ninty||rotationstate==Box.RotationState.twohandery)
 			{
 				for(int i=0;i<7;i++)
 				{
@@ -340,7 +340,7 @@ public class CheckFactory : MonoBehaviour {
 		if(hit.gameObject.tag=="14")
 		{
 			int jj=0;
-			if(rantationstate==Box.RantationSate.zero||rantationstate==Box.RantationSate.enightteen)
+			if(rotationstate==Box.RotationState.zero||rotationstate==Box.RotationState.enightteen)
 			{
 				for(int i=0;i<10;i++)
 				{
@@ -355,7 +355,7 @@ public class CheckFactory : MonoBehaviour {
 					Gameover();
 				}
 			}	
-			if(rantationstate==Box.RantationSate.ninty||rantationstate==Box.RantationSate.twohandery)
+			if(rotationstate==Box.RotationState.ninty||rotationstate==Box.RotationState.twohandery)
 			{
 				for(int i=0;i<6;i++)
 				{
