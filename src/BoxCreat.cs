@@ -68,69 +68,69 @@ public class BoxCreat : MonoBehaviour {
 		case 1:
 			// The result of Instantiate is assigned to the field so ChangePosition can later move
 			// this exact instance.
-			temp1 = (GameObject)Object.Instantiate(cube1) as GameObject;
+			temp1 = Object.Instantiate(cube1) as GameObject;
 			// Only position is copied from the spawn point; rotation comes from the prefab's own
 			// instantiate defaults.
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 2:
-			temp1 = (GameObject)Object.Instantiate(cube2) as GameObject;
+			temp1 = Object.Instantiate(cube2) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 3:
-			temp1 = (GameObject)Object.Instantiate(cube3) as GameObject;
+			temp1 = Object.Instantiate(cube3) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 4:
-			temp1 = (GameObject)Object.Instantiate(cube4) as GameObject;
+			temp1 = Object.Instantiate(cube4) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 5:
-			temp1 = (GameObject)Object.Instantiate(cube5) as GameObject;
+			temp1 = Object.Instantiate(cube5) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 6:
-			temp1 = (GameObject)Object.Instantiate(cube6) as GameObject;
+			temp1 = Object.Instantiate(cube6) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 7:
-			temp1 = (GameObject)Object.Instantiate(cube7) as GameObject;
+			temp1 = Object.Instantiate(cube7) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 8:
-			temp1 = (GameObject)Object.Instantiate(cube8) as GameObject;
+			temp1 = Object.Instantiate(cube8) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 9:
-			temp1 = (GameObject)Object.Instantiate(cube9) as GameObject;
+			temp1 = Object.Instantiate(cube9) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 10:
-			temp1 = (GameObject)Object.Instantiate(cube10) as GameObject;
+			temp1 = Object.Instantiate(cube10) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 11:
-			temp1 = (GameObject)Object.Instantiate(cube11) as GameObject;
+			temp1 = Object.Instantiate(cube11) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 12:
-			temp1 = (GameObject)Object.Instantiate(cube12) as GameObject;
+			temp1 = Object.Instantiate(cube12) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 13:
-			temp1 = (GameObject)Object.Instantiate(cube13) as GameObject;
+			temp1 = Object.Instantiate(cube13) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 14:
-			temp1 = (GameObject)Object.Instantiate(cube14) as GameObject;
+			temp1 = Object.Instantiate(cube14) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 15:
-			temp1 = (GameObject)Object.Instantiate(cube15) as GameObject;
+			temp1 = Object.Instantiate(cube15) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		case 16:
-			temp1 = (GameObject)Object.Instantiate(cube16) as GameObject;
+			temp1 = Object.Instantiate(cube16) as GameObject;
 			temp1.transform.position = Factory1.transform.position;
 			break;
 		}//Factory1
@@ -140,67 +140,67 @@ public class BoxCreat : MonoBehaviour {
 		switch(b)
 		{
 		case 1:
-			temp2 = (GameObject)Object.Instantiate(cube1) as GameObject;
+			temp2 = Object.Instantiate(cube1) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 2:
-			temp2 = (GameObject)Object.Instantiate(cube2) as GameObject;
+			temp2 = Object.Instantiate(cube2) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 3:
-			temp2 = (GameObject)Object.Instantiate(cube3) as GameObject;
+			temp2 = Object.Instantiate(cube3) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 4:
-			temp2 = (GameObject)Object.Instantiate(cube4) as GameObject;
+			temp2 = Object.Instantiate(cube4) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 5:
-			temp2 = (GameObject)Object.Instantiate(cube5) as GameObject;
+			temp2 = Object.Instantiate(cube5) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 6:
-			temp2 = (GameObject)Object.Instantiate(cube6) as GameObject;
+			temp2 = Object.Instantiate(cube6) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 7:
-			temp2 = (GameObject)Object.Instantiate(cube7) as GameObject;
+			temp2 = Object.Instantiate(cube7) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 8:
-			temp2 = (GameObject)Object.Instantiate(cube8) as GameObject;
+			temp2 = Object.Instantiate(cube8) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 9:
-			temp2 = (GameObject)Object.Instantiate(cube9) as GameObject;
+			temp2 = Object.Instantiate(cube9) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 10:
-			temp2 = (GameObject)Object.Instantiate(cube10) as GameObject;
+			temp2 = Object.Instantiate(cube10) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 11:
-			temp2 = (GameObject)Object.Instantiate(cube11) as GameObject;
+			temp2 = Object.Instantiate(cube11) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 12:
-			temp2 = (GameObject)Object.Instantiate(cube12) as GameObject;
+			temp2 = Object.Instantiate(cube12) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 13:
-			temp2 = (GameObject)Object.Instantiate(cube13) as GameObject;
+			temp2 = Object.Instantiate(cube13) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 14:
-			temp2 = (GameObject)Object.Instantiate(cube14) as GameObject;
+			temp2 = Object.Instantiate(cube14) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 15:
-			temp2 = (GameObject)Object.Instantiate(cube15) as GameObject;
+			temp2 = Object.Instantiate(cube15) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		case 16:
-			temp2 = (GameObject)Object.Instantiate(cube16) as GameObject;
+			temp2 = Object.Instantiate(cube16) as GameObject;
 			temp2.transform.position = Factory2.transform.position;
 			break;
 		}//Factory2
@@ -209,67 +209,67 @@ public class BoxCreat : MonoBehaviour {
 		switch(c)
 		{
 		case 1:
-			temp3 = (GameObject)Object.Instantiate(cube1) as GameObject;
+			temp3 = Object.Instantiate(cube1) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 2:
-			temp3 = (GameObject)Object.Instantiate(cube2) as GameObject;
+			temp3 = Object.Instantiate(cube2) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 3:
-			temp3 = (GameObject)Object.Instantiate(cube3) as GameObject;
+			temp3 = Object.Instantiate(cube3) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 4:
-			temp3 = (GameObject)Object.Instantiate(cube4) as GameObject;
+			temp3 = Object.Instantiate(cube4) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 5:
-			temp3 = (GameObject)Object.Instantiate(cube5) as GameObject;
+			temp3 = Object.Instantiate(cube5) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 6:
-			temp3 = (GameObject)Object.Instantiate(cube6) as GameObject;
+			temp3 = Object.Instantiate(cube6) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 7:
-			temp3 = (GameObject)Object.Instantiate(cube7) as GameObject;
+			temp3 = Object.Instantiate(cube7) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 8:
-			temp3 = (GameObject)Object.Instantiate(cube8) as GameObject;
+			temp3 = Object.Instantiate(cube8) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 9:
-			temp3 = (GameObject)Object.Instantiate(cube9) as GameObject;
+			temp3 = Object.Instantiate(cube9) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 10:
-			temp3 = (GameObject)Object.Instantiate(cube10) as GameObject;
+			temp3 = Object.Instantiate(cube10) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 11:
-			temp3 = (GameObject)Object.Instantiate(cube11) as GameObject;
+			temp3 = Object.Instantiate(cube11) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 12:
-			temp3 = (GameObject)Object.Instantiate(cube12) as GameObject;
+			temp3 = Object.Instantiate(cube12) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 13:
-			temp3 = (GameObject)Object.Instantiate(cube13) as GameObject;
+			temp3 = Object.Instantiate(cube13) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 14:
-			temp3 = (GameObject)Object.Instantiate(cube14) as GameObject;
+			temp3 = Object.Instantiate(cube14) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 15:
-			temp3 = (GameObject)Object.Instantiate(cube15) as GameObject;
+			temp3 = Object.Instantiate(cube15) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		case 16:
-			temp3 = (GameObject)Object.Instantiate(cube16) as GameObject;
+			temp3 = Object.Instantiate(cube16) as GameObject;
 			temp3.transform.position = Factory3.transform.position;
 			break;
 		}//Factory3
