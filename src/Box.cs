@@ -20,7 +20,7 @@ public class Box : MonoBehaviour {
 	/// Slot position the piece returns to. It is assigned only in Start, and stays at the zero
 	/// vector if none of the slot comparisons match.
 	/// </summary>
-	Vector3 OrignalPosition;
+	Vector3 OriginalPosition;
 	RotationState rotationstate;
 	/// <summary>
 	/// Set when the piece is picked up. Nothing in this class clears it.
@@ -51,11 +51,11 @@ public class Box : MonoBehaviour {
 		float test3= Vector2.Distance(GameObject.Find ("Factory1-2").transform.position,transform.position);
 		float test4=Vector2.Distance(GameObject.Find ("Factory1-3").transform.position,transform.position);
 		if(test==test2){
-			OrignalPosition=GameObject.Find ("Factory1-1").transform.position;
+			OriginalPosition=GameObject.Find ("Factory1-1").transform.position;
 		}else if(test==test3){
-			OrignalPosition=GameObject.Find ("Factory1-2").transform.position;
+			OriginalPosition=GameObject.Find ("Factory1-2").transform.position;
 		}else if(test==test4){
-			OrignalPosition=GameObject.Find ("Factory1-3").transform.position;
+			OriginalPosition=GameObject.Find ("Factory1-3").transform.position;
 		}
 	}
 	private void RandomRotation(){
@@ -1294,7 +1294,7 @@ public class Box : MonoBehaviour {
 	/// </summary>
 	IEnumerator waitforsce(){
 		yield return new WaitForSeconds (0.6f);
-		FindObjectOfType<CheckFactory> ().checkooover ();
+		FindObjectOfType<CheckFactory> ().checkover ();
 	}
 	//置入BG中执行的函数
 	void MovetoBG(GameObject rr){
@@ -1371,7 +1371,7 @@ public class Box : MonoBehaviour {
 		gameObject.transform.localScale = new Vector3 (1, 1, 1);
 		// 0.5 s tween back to the spawn slot. The cube grid is not touched, so nothing needs
 		// undoing.
-		iTween.MoveTo (gameObject, iTween.Hash ("position", OrignalPosition, "time", 0.5f));
+		iTween.MoveTo (gameObject, iTween.Hash ("position", OriginalPosition, "time", 0.5f));
 	}
 
 
@@ -1383,14 +1383,14 @@ public class Box : MonoBehaviour {
 		Vector3 BoxScreenPosition=Camera.main.WorldToScreenPoint(transform.position);		
 		// Uses the piece's own screen depth, so ScreenToWorldPoint returns a point on the piece's
 		// plane.
-		Vector3 InputScreenPosion=new Vector3 (Input.mousePosition.x, Input.mousePosition.y, BoxScreenPosition.z);
+		Vector3 InputScreenPosition=new Vector3 (Input.mousePosition.x, Input.mousePosition.y, BoxScreenPosition.z);
 		// Offset between the piece and the pointer at grab time. Without it the piece would jump
 		// so that its pivot sat under the pointer.
-		Vector3 OffSet=transform.position - Camera.main.ScreenToWorldPoint (InputScreenPosion);
+		Vector3 OffSet=transform.position - Camera.main.ScreenToWorldPoint (InputScreenPosition);
 		// Loops until button 0 is released. OnMouseUp handles the drop.
 		while (Input.GetMouseButton(0)) {
-			InputScreenPosion=new Vector3 (Input.mousePosition.x, Input.mousePosition.y, BoxScreenPosition.z);
-			Vector3 pos= OffSet+Camera.main.ScreenToWorldPoint(InputScreenPosion);
+			InputScreenPosition=new Vector3 (Input.mousePosition.x, Input.mousePosition.y, BoxScreenPosition.z);
+			Vector3 pos= OffSet+Camera.main.ScreenToWorldPoint(InputScreenPosition);
 			transform.position = pos;
 			// Updates once per physics step rather than per frame.
 			yield return new WaitForFixedUpdate();

@@ -410,7 +410,7 @@ public class CheckFactory : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Only flags the result; checkooover reads it and resets it to false after each piece.
+	/// Only flags the result; checkover reads it and resets it to false after each piece.
 	/// </summary>
 	void Gameover()
 	{
@@ -430,7 +430,7 @@ public class CheckFactory : MonoBehaviour {
 	/// each ray 1.7 units to the right of the last hit, and stops at the object tagged "end". The
 	/// game ends only when every piece met before "end" has been flagged as unplaceable.
 	/// </summary>
-	public void checkooover()
+	public void checkover()
 	{
 		if(CheckFull.ifcheckfull)
 		{

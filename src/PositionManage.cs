@@ -10,7 +10,7 @@ public class PositionManage : MonoBehaviour {
 
 
 	private float length;
-	private float higth;
+	private float height;
 
 	public GameObject BG;
 
@@ -583,7 +583,7 @@ public class PositionManage : MonoBehaviour {
 		// Tile size comes from tile 00's renderer bounds, so every tile is assumed to be the same
 		// size as it.
 		length = pos[0,0].GetComponent<Renderer>().bounds.size.x;
-		higth = pos[0,0].GetComponent<Renderer>().bounds.size.y;
+		height = pos[0,0].GetComponent<Renderer>().bounds.size.y;
 		// Column 0 is stacked downward from 00 first; the row loop below needs it as the anchor
 		// for each row.
 		for(int i=1;i<10;i++)
@@ -591,7 +591,7 @@ public class PositionManage : MonoBehaviour {
 
 			// Row i sits one tile height below row i-1, e.g. with height 0.5 and 00 at y=2, row 3
 			// is at y=0.5. z is copied down unchanged.
-			pos[i,0].transform.position = new Vector3(pos[i-1,0].transform.position.x,pos[i-1,0].transform.position.y - higth,pos[i-1,0].transform.position.z);
+			pos[i,0].transform.position = new Vector3(pos[i-1,0].transform.position.x,pos[i-1,0].transform.position.y - height,pos[i-1,0].transform.position.z);
 
 		}
 		

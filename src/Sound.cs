@@ -13,16 +13,16 @@ public class Sound : MonoBehaviour {
 
 	void OnEnable()
 	{
-		sound.OnClick += Sound_OnCilck;
+		sound.OnClick += Sound_OnClick;
 	}
 	
 	void OnDisable()
 	{
-		sound.OnClick -= Sound_OnCilck;
+		sound.OnClick -= Sound_OnClick;
 
 	}
 	
-	void Sound_OnCilck () {
+	void Sound_OnClick () {
 
 		// Any volume other than exactly 1 is treated as muted, so the next click restores full
 		// volume.

@@ -60,7 +60,7 @@ public class StartGameSceneControl : MonoBehaviour {
 	void Start_OnClick()
 	{
 		// The coroutine is started by name, so the string must match the method name.
-		StartCoroutine("rotateing");
+		StartCoroutine("rotating");
 		// Uses the legacy audio shortcut, so this object needs an AudioSource.
 		audio.PlayOneShot(sound1);
 	}
@@ -82,7 +82,7 @@ public class StartGameSceneControl : MonoBehaviour {
 		
 	}
 
-	private IEnumerator rotateing()
+	private IEnumerator rotating()
 	{
 		// The one-second wait matches the tween time, so the grid and the falling blocks switch on
 		// only once the globe has finished turning.

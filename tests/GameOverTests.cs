@@ -110,7 +110,7 @@ public class GameOverTests : GameTest
 		for (int row = 0; row < 10; row++)
 			for (int column = 1; column < 10; column += 2) Fill(row, column);
 		CheckFull.ifcheckfull = true;
-		Object.FindObjectOfType<CheckFactory>().checkooover();
+		Object.FindObjectOfType<CheckFactory>().checkover();
 		Wait(1.5f);
 	}
 
