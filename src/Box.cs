@@ -46,15 +46,15 @@ public class Box : MonoBehaviour {
 		// The slot is found by exact float equality: the piece's distance to each Factory1-x slot
 		// is compared with the Factory1-1 to Factory2-1 distance. A match requires the piece to
 		// spawn exactly on that reference geometry.
-		float test=Vector2.Distance (GameObject.Find ("Factory1-1").transform.position,GameObject.Find ("Factory2-1").transform.position);
-		float test2= Vector2.Distance(GameObject.Find ("Factory1-1").transform.position,transform.position);
-		float test3= Vector2.Distance(GameObject.Find ("Factory1-2").transform.position,transform.position);
-		float test4=Vector2.Distance(GameObject.Find ("Factory1-3").transform.position,transform.position);
-		if(test==test2){
+		float spawnToSlot=Vector2.Distance (GameObject.Find ("Factory1-1").transform.position,GameObject.Find ("Factory2-1").transform.position);
+		float toSlot1= Vector2.Distance(GameObject.Find ("Factory1-1").transform.position,transform.position);
+		float toSlot2= Vector2.Distance(GameObject.Find ("Factory1-2").transform.position,transform.position);
+		float toSlot3=Vector2.Distance(GameObject.Find ("Factory1-3").transform.position,transform.position);
+		if(spawnToSlot==toSlot1){
 			OriginalPosition=GameObject.Find ("Factory1-1").transform.position;
-		}else if(test==test3){
+		}else if(spawnToSlot==toSlot2){
 			OriginalPosition=GameObject.Find ("Factory1-2").transform.position;
-		}else if(test==test4){
+		}else if(spawnToSlot==toSlot3){
 			OriginalPosition=GameObject.Find ("Factory1-3").transform.position;
 		}
 	}
@@ -1297,7 +1297,7 @@ public class Box : MonoBehaviour {
 		FindObjectOfType<CheckFactory> ().checkover ();
 	}
 	//置入BG中执行的函数
-	void MovetoBG(GameObject rr){
+	void MovetoBG(GameObject target){
 
 		// audio is the legacy shortcut to this object's AudioSource. It must exist on the prefab.
 		audio.PlayOneShot (sound2);
@@ -1309,7 +1309,7 @@ public class Box : MonoBehaviour {
 		foreach (Transform child in transform) {
 			//一个子图块父目标位置一致
 			if (child.gameObject.name == "1") {
-				child.gameObject.transform.position = rr.transform.position;
+				child.gameObject.transform.position = target.transform.position;
 			}
 
 			// Disabling the collider means a placed piece can never be picked up again. Running it

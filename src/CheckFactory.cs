@@ -436,7 +436,7 @@ public class CheckFactory : MonoBehaviour {
 		{
 
 			Ray2D ray=new Ray2D(new Vector3(
-				check1.transform.position.x,check1.transform.position.y),new Vector3(1,0));;
+				check1.transform.position.x,check1.transform.position.y),new Vector3(1,0));
 			RaycastHit2D hit=Physics2D.Raycast(ray.origin,ray.direction,100);
 			// A ray that hits nothing makes hit.transform null, so each check relies on a
 			// collider, at the latest the "end" marker, lying within 100 units.
@@ -449,7 +449,7 @@ public class CheckFactory : MonoBehaviour {
 				ifover=false;
 				}	
 				Ray2D ray2=new Ray2D(new Vector3(
-					hit.transform.position.x+1.7f,hit.transform.position.y),new Vector3(1,0));;
+					hit.transform.position.x+1.7f,hit.transform.position.y),new Vector3(1,0));
 				RaycastHit2D hit2=Physics2D.Raycast(ray2.origin,ray2.direction,100);
 				if(hit2.transform.gameObject.tag=="end")//若射线碰到结束点
 				{
@@ -466,7 +466,7 @@ public class CheckFactory : MonoBehaviour {
 						ifover=false;
 					}
 					Ray2D ray3=new Ray2D(new Vector3(
-						hit2.transform.position.x+1.7f,hit2.transform.position.y),new Vector3(1,0));;
+						hit2.transform.position.x+1.7f,hit2.transform.position.y),new Vector3(1,0));
 					RaycastHit2D hit3=Physics2D.Raycast(ray3.origin,ray3.direction,100);
 					if(hit3.transform.gameObject.tag=="end")
 					{
@@ -505,15 +505,15 @@ public class CheckFactory : MonoBehaviour {
 	
 		Ray2D ray=new Ray2D(new Vector3(check1.transform.position.x,check1.transform.position.y)
 			,new Vector3(1,0));
-		RaycastHit2D hitt=Physics2D.Raycast(ray.origin,ray.direction,100);
-		if(hitt.transform.gameObject.tag=="end")
+		RaycastHit2D hit=Physics2D.Raycast(ray.origin,ray.direction,100);
+		if(hit.transform.gameObject.tag=="end")
 		{isfactoryempty=true;
 		}
 		
 		Ray2D ray2=new Ray2D(new Vector3(check2.transform.position.x,check2.transform.position.y)
 			,new Vector3(1,0));
-		RaycastHit2D hitt2=Physics2D.Raycast(ray2.origin,ray2.direction,100);
-		if(hitt2.transform.gameObject.tag=="end2")
+		RaycastHit2D hit2=Physics2D.Raycast(ray2.origin,ray2.direction,100);
+		if(hit2.transform.gameObject.tag=="end2")
 		{isfactory2empty=true;}}
 	IEnumerator realover()
 	{

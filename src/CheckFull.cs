@@ -18,10 +18,10 @@ public class CheckFull : MonoBehaviour {
 	/// <summary>
 	/// Lets the break effect play for 0.5 s before its particle object is destroyed.
 	/// </summary>
-	IEnumerator waittt (GameObject pp)//等待一定时间后，再执行相应操作，讲cube爆炸动画全部播放。
+	IEnumerator DestroyLater (GameObject particle)//等待一定时间后，再执行相应操作，讲cube爆炸动画全部播放。
 	{ audio.PlayOneShot(sound3);
 		yield return new WaitForSeconds(0.5f);
-		Destroy(pp);
+		Destroy(particle);
 
 	}
 	IEnumerator ww ()
@@ -54,7 +54,7 @@ public class CheckFull : MonoBehaviour {
 					  // The destroyed cell reads as null to later checks, since Unity's == treats
 					  // destroyed objects as null.
 					  Destroy(PositionManage.cube[a,kk]);//销毁cube
-					    StartCoroutine("waittt",particle);//等待一段时间后开始下一步
+					    StartCoroutine("DestroyLater",particle);//等待一段时间后开始下一步
 					     
 					}
 					// Both branches set the flag, so every call to Check enables the game-over
@@ -81,7 +81,7 @@ public class CheckFull : MonoBehaviour {
 						GameObject particle=Instantiate(breakhahaha)as GameObject;
 						particle.transform.position=PositionManage.cube[k,a].transform.position;
 						Destroy(PositionManage.cube[k,a]);
-						StartCoroutine("waittt",particle);
+						StartCoroutine("DestroyLater",particle);
 					}
 					ifcheckfull=true;
 				}

@@ -8,7 +8,7 @@ public class Cloud : MonoBehaviour {
 
 	public float speed;
 
-	private Vector3 pp;
+	private Vector3 startPosition;
 
 	// Use this for initialization
 	void Start () {
@@ -16,7 +16,7 @@ public class Cloud : MonoBehaviour {
 		// Needs a Rigidbody2D on the same object; a negative x velocity makes it drift left.
 		GetComponent<Rigidbody2D>().velocity = new Vector2 (-speed, 0);
 		// Kept only for z, so the cloud stays on its depth layer after wrapping.
-		pp = gameObject.transform.position;
+		startPosition = gameObject.transform.position;
 	
 	}
 	
@@ -26,7 +26,7 @@ public class Cloud : MonoBehaviour {
 		// Wraps past x=-5.5 to x=5.2 with a new random height between 3.5 and 7.
 		if(gameObject.transform.position.x < - 5.5f)
 		{
-			gameObject.transform.position = new Vector3(5.2f,Random.RandomRange(3.5f,7f),pp.z);
+			gameObject.transform.position = new Vector3(5.2f,Random.RandomRange(3.5f,7f),startPosition.z);
 		}
 		
 	}

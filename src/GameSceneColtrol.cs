@@ -96,9 +96,8 @@ public class GameSceneColtrol : MonoBehaviour {
 		iTween.FadeTo(GameObject.Find("OverBg"),1,1);
 		GameObject earth=GameObject.FindGameObjectWithTag("earth");
 		iTween.RotateTo(earth,new Vector3(0,0,180),1);
-		GameObject du=GameObject.Find("OverBg");
 		// Places the earth above the game-over background.
-		du.GetComponent<tk2dSprite>().SortingOrder=1;
+		GameObject.Find("OverBg").GetComponent<tk2dSprite>().SortingOrder=1;
 		earth.GetComponent<tk2dSprite>().SortingOrder=2;//改变指定物体的层级。
 		isgameover=true;
 	}
