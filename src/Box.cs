@@ -14,7 +14,7 @@ public class Box : MonoBehaviour {
 	int yy;
 
 	//创建图片位置的二维数组
-	public float[,] redu = new float[10,10];
+	public float[,] distance = new float[10,10];
 	GameObject firstgameobject;
 	/// <summary>
 	/// Slot position the piece returns to. It is assigned only in Start, and stays at the zero
@@ -126,19 +126,19 @@ public class Box : MonoBehaviour {
 				// Distance from every board cell to the anchor. Because xx and yy are always
 				// picked from this 10×10 search, cube[xx, yy] below never goes out of range; only
 				// the neighbour cells need the extra bounds tests.
-				redu[i,j]=Vector2.Distance(FindObjectOfType<PositionManage>().pos[i,j].transform.position,firstgameobject.transform.position);
+				distance[i,j]=Vector2.Distance(FindObjectOfType<PositionManage>().pos[i,j].transform.position,firstgameobject.transform.position);
 			}
 		}
 		//找出最小的差值，该点就是图块移动要到的位置
 
-		min = redu [0, 0];
+		min = distance [0, 0];
 		xx = 0;
 		yy = 0;
 
 		for (int i = 0; i < 10; i++) {
 			for (int j = 0; j <10; j++) {
-				if (redu [i, j] < min) {
-					min = redu [i, j];
+				if (distance [i, j] < min) {
+					min = distance [i, j];
 					xx = i;
 					yy = j;
 				}
